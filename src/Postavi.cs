@@ -1,0 +1,55 @@
+using UnityEngine;
+using System.Collections;
+
+public class Postavi : MonoBehaviour {
+    public static Texture2D teks;
+    private string imefajla = string.Empty;
+    private string putanjaf = "/Puzzle/";
+
+
+    void Awake()
+    {
+
+    }
+
+    // Use this for initialization
+    void Start () {
+        
+    }
+
+    /// <summary>
+    /// Loads the image at path as a file URL; the board is only changed when the load reports no
+    /// error.
+    /// </summary>
+    IEnumerator PostaviSliku(string path)
+    {
+        Debug.Log("Upao si ovde!");
+
+            WWW www = new WWW("file:///" + path);
+
+            yield return www;
+        if (string.IsNullOrEmpty(www.error))
+        {
+            GameObject.Find("Main Camera").GetComponent<GalleryScene>().CallIntro();
+            teks = new Texture2D(www.texture.width, www.texture.height, TextureFormat.ARGB32, false);
+
+            
+
+            www.LoadImageIntoTexture(teks);
+
+            // Width scale is aspect ratio over 5, depth is always 0.2; e.g. 1000x500 gives x 0.4,
+            // z 0.2.
+            gameObject.transform.localScale = new Vector3(www.texture.width / (www.texture.height * 5f), gameObject.transform.localScale.y, www.texture.height / (www.texture.height * 5f));
+
+            GetComponent<Renderer>().material.mainTexture = teks;
+            PodesiScenu.SetPhoneImage = true;
+        }
+        else
+        {
+            Debug.Log(www.error);
+        }
+        // Disposed on both the success and the error path.
+        www.Dispose();
+    }
+
+}
