@@ -65,7 +65,7 @@ public class CorrectAnswers : MonoBehaviour
                 // first entry, so the index never goes out of range.
                 if (MainMath.instance.randomQuestionMedium == MainMath.instance._listMediumQuestionandAnswers.Count)
                 {
-                    MainMath.instance._listMediumQuestionandAnswers.Shuffle();
+                    MainMath.instance._listMediumQuestionandAnswers.Shuffle1();
                     MainMath.instance.randomQuestionMedium = 0;
                 }
                 MainMath.instance.DeleteQuestion();

@@ -5,8 +5,6 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using System.IO;
 using System;
-using UnityEngine.Networking;
-using UnityEngine.Sprites;
 using System.Linq;
 using System.Diagnostics;
 

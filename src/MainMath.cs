@@ -54,8 +54,8 @@ public class MainMath : MonoBehaviour
 
         // Both lists are shuffled once per scene load; questions are then read in order through
         // the index.
-        _listEasyQuestionsandAnswers.Shuffle();
-        _listMediumQuestionandAnswers.Shuffle();
+        _listEasyQuestionsandAnswers.Shuffle1();
+        _listMediumQuestionandAnswers.Shuffle1();
 
         easyMode = true;
         randomQuestion = 0;

@@ -96,10 +96,10 @@ public class MemoryGame : MonoBehaviour
         
         // Each theme's sprite list is shuffled once per scene load, so image order changes between
         // sessions but stays fixed within one.
-        _fieldsImages.Shuffle();
-        _fieldsImages1.Shuffle();
-        _fieldsImages2.Shuffle();
-        _fieldsImages3.Shuffle();
+        _fieldsImages.Shuffle1();
+        _fieldsImages1.Shuffle1();
+        _fieldsImages2.Shuffle1();
+        _fieldsImages3.Shuffle1();
 
 
 

@@ -1,0 +1,7 @@
+// Scene: GalleryPage.
+public static class GalleryPageScene
+{
+    public static void Build()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Scene: GamePage.
+public static class GamePageScene
+{
+    public static void Build()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Scene: Loading.
+public static class LoadingScene
+{
+    public static void Build()
+    {
+    }
+}

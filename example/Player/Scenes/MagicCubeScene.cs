@@ -1,0 +1,7 @@
+// Scene: MagicCube.
+public static class MagicCubeScene
+{
+    public static void Build()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Scene: Math.
+public static class MathScene
+{
+    public static void Build()
+    {
+    }
+}

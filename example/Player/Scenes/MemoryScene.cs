@@ -1,0 +1,7 @@
+// Scene: Memory.
+public static class MemoryScene
+{
+    public static void Build()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Scene: Menu.
+public static class MenuScene
+{
+    public static void Build()
+    {
+    }
+}

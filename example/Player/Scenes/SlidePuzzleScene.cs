@@ -1,0 +1,7 @@
+// Scene: SlidePuzzle.
+public static class SlidePuzzleScene
+{
+    public static void Build()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Scene: SplashPage.
+public static class SplashPageScene
+{
+    public static void Build()
+    {
+    }
+}

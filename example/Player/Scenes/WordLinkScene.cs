@@ -1,0 +1,7 @@
+// Scene: WordLink.
+public static class WordLinkScene
+{
+    public static void Build()
+    {
+    }
+}
