@@ -32,7 +32,7 @@ public class ClickMemory : MonoBehaviour
                 }
                 else if (MemoryGame.instance.CategoriesChoose == 3)
                 {
-                    gameObject.GetComponent<Image>().sprite = MemoryGame.instance._fieldsImages2[numberField];
+                    gameObject.GetComponent<Image>().sprite = MemoryGame.instance._fieldsImages3[numberField];
 
                 }
 
@@ -69,7 +69,7 @@ public class ClickMemory : MonoBehaviour
                     }
                     else if (MemoryGame.instance.CategoriesChoose == 3)
                     {
-                        gameObject.GetComponent<Image>().sprite = MemoryGame.instance._fieldsImages2[numberField];
+                        gameObject.GetComponent<Image>().sprite = MemoryGame.instance._fieldsImages3[numberField];
 
                     }
                 }

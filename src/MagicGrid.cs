@@ -256,10 +256,9 @@ public class MagicGrid : MonoBehaviour
 
     public void OnDisable()
     {
-        // Progress is reset whenever this object is disabled, including on a scene reload, so
-        // CompletedPanel must write the next level before Restart.
+        // Only the field is cleared: the saved level stays, so the reload after CompletedPanel or
+        // Restart shows that level; MenuManager.Awake resets it when the game is left.
         WhatLevel = 0;
-        PlayerPrefs.SetInt("WhatLevel", WhatLevel);
 
     }
 

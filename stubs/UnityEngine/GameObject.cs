@@ -24,7 +24,8 @@ namespace UnityEngine
             components.Add(transform);
             Engine.Register(this);
         }
-        public GameObject(string name, params Type[] types) : this(name)
+        // As in Unity, new GameObject(name, typeof(RectTransform)) gets a RectTransform in place of its Transform.
+        public GameObject(string name, params Type[] types) : this(name, Array.IndexOf(types, typeof(RectTransform)) >= 0)
         {
             foreach (Type t in types) AddComponent(t);
         }

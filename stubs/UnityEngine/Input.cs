@@ -62,8 +62,9 @@ namespace UnityEngine
 
         static void Send(GameObject go, string message)
         {
-            if (go == null) return;
-            foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray()) if (mb.live) mb.Call(message);
+            if (go == null || go.destroyed || !go.activeInHierarchy) return;
+            // Sent like SendMessage: disabled scripts of an active object get the mouse messages too.
+            foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray()) if (!mb.destroyed) mb.Call(message);
         }
 
         static T Handler<T>(GameObject go) where T : class

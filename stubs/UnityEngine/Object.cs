@@ -132,6 +132,8 @@ namespace UnityEngine
         {
             if (value == null || depth > 8) return value;
             if (value is Object o) return map.TryGetValue(o, out Object m) ? m : o;
+            if (value is Events.UnityEvent e)
+                return e.CopyFor(d => d.Target is Object t && map.TryGetValue(t, out Object to) ? Delegate.CreateDelegate(d.GetType(), to, d.Method) : d);
             Type type = value.GetType();
             if (type.IsPrimitive || value is string || type.IsEnum) return value;
             if (value is Array array)

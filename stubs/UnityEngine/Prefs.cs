@@ -151,7 +151,7 @@ namespace UnityEngine
         public static string Dump()
         {
             lock (gate)
-                return string.Join("\n", Values.OrderBy(p => p.Key, StringComparer.Ordinal).Select(p => p.Key + "=" + Format(p.Value)));
+                return string.Concat(Values.OrderBy(p => p.Key, StringComparer.Ordinal).Select(p => p.Key + "=" + Format(p.Value) + "\n"));
         }
     }
 }

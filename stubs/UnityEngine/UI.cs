@@ -10,6 +10,14 @@ namespace UnityEngine.Events
         readonly List<Action> listeners = new List<Action>();
         public void AddListener(Action call) { listeners.Add(call); }
         public void Invoke() { foreach (Action a in listeners.ToArray()) a(); }
+
+        /// <summary>Instantiate gives the copy its own event; a listener on a script inside the copied tree calls the copy's script, as Unity remaps the inspector's calls.</summary>
+        internal UnityEvent CopyFor(Func<Delegate, Delegate> remap)
+        {
+            var copy = (UnityEvent)Activator.CreateInstance(GetType(), true);
+            foreach (Action a in listeners) copy.listeners.Add((Action)remap(a));
+            return copy;
+        }
     }
 
     public class UnityEvent<T>

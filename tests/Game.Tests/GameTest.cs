@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
@@ -17,9 +18,7 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
-        string dir = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "Assets", "Resources"))) dir = Path.GetDirectoryName(dir);
-        Directory.SetCurrentDirectory(dir);
+        Directory.SetCurrentDirectory(RepoRoot());
         data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(data);
         PlayerPrefs.Reset(data);
@@ -30,6 +29,14 @@ public abstract class GameTest : IDisposable
         Advertisement.showResult = ShowResult.Finished;
         UnityEngine.Random.InitState(1);
         if (!registered) { Scenes.Register(); registered = true; }
+    }
+
+    static string RepoRoot([CallerFilePath] string here = "")
+    {
+        string dir = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "..", ".."));
+        if (Directory.Exists(Path.Combine(dir, "Assets"))) return dir;
+        for (dir = AppContext.BaseDirectory; !Directory.Exists(Path.Combine(dir, "Assets")); ) dir = Path.GetDirectoryName(dir);
+        return dir;
     }
 
     /// <summary>Loads the scene as the player would at launch, and runs its first frames.</summary>
