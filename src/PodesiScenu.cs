@@ -866,6 +866,7 @@ public class PodesiScenu: MonoBehaviour
                         {
                             iIzabraniJezik = 0;
                         }
+                        PodesiJezik();
                         vremeZadrskeZmajMenija = 0f;
                     }
 
@@ -1361,7 +1362,7 @@ public class PodesiScenu: MonoBehaviour
                 if (imeObjekta == "rate")
                 {
                     audioSrc.PlaySoundEfect(mEffect, 0);
-                    Application.OpenURL(ClickCategory.rateURL);
+                    Application.OpenURL(SelectCategory.rate_link_static);
                 }
 
                 if (imeObjekta == "wizards")
@@ -1402,19 +1403,16 @@ public class PodesiScenu: MonoBehaviour
                         Debug.Log("Ovdeee!Next");
                         audioSrc.PlaySoundEfect(mEffect, 0);
                         string trenutnaSlika = PlayerPrefs.GetString("NazivSlike", "1");
-                        // The unlock key is built from the number before wrapping. Past the last
-                        // picture, NazivSlike becomes 1 but the key names the number after the
-                        // last.
                         int sledecaSlika = int.Parse(trenutnaSlika) + 1;
                         Debug.Log("slika" + sledecaSlika.ToString());
 
                         if (ClickCategory.kategorijaBrojPuzli == 20)
                         {
-                            proveraOtkljucanaSlika = "slika" + sledecaSlika.ToString();
                             if (sledecaSlika > 20)
                             {
                                 sledecaSlika = 1;
                             }
+                            proveraOtkljucanaSlika = "slika" + sledecaSlika.ToString();
                         }
                         else if (ClickCategory.kategorijaBrojPuzli == 102)
                         {
