@@ -182,6 +182,9 @@ namespace UnityEngine
                         if (hit >= 0f && hit < t) t = hit;
                     }
                 }
+                // A blocked body stops a hair before the contact, so rounding never leaves it inside
+                // the other box (where it would be let through on the next step).
+                if (t < 1f) t = Math.Max(0f, t - 1e-4f / move.magnitude);
                 body.position = start + move * t;
             }
 
