@@ -35,10 +35,10 @@ namespace UnityEngine
 
         internal static void Register(GameObject go) { objects.Add(go); }
 
-        /// <summary>Drops every object, timer and pending load: a fresh player (tests start each case with it).</summary>
+        /// <summary>Destroys every object (OnDisable, OnDestroy) and drops timers and pending loads: a fresh player (tests start each case with it).</summary>
         public static void Reset()
         {
-            foreach (GameObject go in objects.ToArray()) { go.keepOnLoad = false; go.destroyed = true; }
+            foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
             objects.Clear(); behaviours.Clear(); toDestroy.Clear(); timers.Clear();
             pendingScene = -1; pendingOperation = null; sceneIndex = -1; quitRequested = false;
             Time.Reset(); Input.Reset(); fixedTime = 0f;

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
@@ -237,11 +236,8 @@ public class SlidePuzzleTests : GameTest
     static string Text(string path) { return Find(path).GetComponent<Text>().text; }
     static float Fill() { return Find("Canvas/Hud/EnergyBar").GetComponent<Image>().fillAmount; }
 
-    /// <summary>Loads the puzzle scene after dropping the handlers that earlier tests' scenes left on static events.</summary>
     static void Begin()
     {
-        foreach (var (type, name) in new[] { (typeof(TileScript), "OnLevelFinished"), (typeof(LevelControler), "OnLevelStarted"), (typeof(LevelControler), "OnDificultySelected") })
-            type.GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         Start(10);
         Host.Wait(0.05f); // the energy bar is drawn again 0.11 s in
 
