@@ -260,7 +260,7 @@ public class Puzzle : MonoBehaviour
         // podesavanja za nivo
         try
         {
-            iLevel = PlayerPrefs.GetInt("PuzzleLEvel", 2);
+            iLevel = PlayerPrefs.GetInt("PuzzleLEvel", 1);
             switch (iLevel)
             {
                 case 1: brojKomX = 2; break;

@@ -379,8 +379,8 @@ public class PuzzlePiece : MonoBehaviour
 
 	/// <summary>
 	/// Before a drag, any piece whose offset from its group differs from its grid offset by more
-	/// than 0.1 is split off into a new group of its own. The number after "pp_r" has 2 digits when
-	/// the group index is below 99, and 3 digits otherwise.
+	/// than 0.1 is split off into a new group of its own. The piece's own number follows "pp_r", 2 or
+	/// 3 digits up to the "_x" part.
 	/// </summary>
 	private void ProveraPogresnoSpojeno()
 	{
@@ -390,24 +390,7 @@ public class PuzzlePiece : MonoBehaviour
 		{
 			int parentIndex = int.Parse(parent.name.Replace("par_", string.Empty));
 			string pieceName = item.name.Replace("pp_r", string.Empty);
-			int pieceIndex;
-			if (parentIndex >= 99)
-			{
-				Debug.Log("TNS JE: " + pieceName);
-				if (parentIndex == 99)
-				{
-					break;
-				}
-				if (parentIndex == 100)
-				{
-					break;
-				}
-				pieceIndex = int.Parse(pieceName.Substring(0, 3));
-			}
-			else
-			{
-				pieceIndex = int.Parse(pieceName.Substring(0, 2));
-			}
+			int pieceIndex = int.Parse(pieceName.Substring(0, pieceName.IndexOf('_')));
 			float parentColumn = parentIndex % Puzzle.brojKomX;
 			int parentRow = (int)Mathf.Floor((float)(parentIndex / Puzzle.brojKomX));
 			float pieceColumn = pieceIndex % Puzzle.brojKomX;
@@ -428,24 +411,7 @@ public class PuzzlePiece : MonoBehaviour
 		{
 			int groupIndex = int.Parse(parent.name.Replace("par_", string.Empty));
 			string pieceName2 = item2.name.Replace("pp_r", string.Empty);
-			int pieceIndex2;
-			if (groupIndex >= 99)
-			{
-				Debug.Log("TNS1 JE: " + pieceName2);
-				if (groupIndex == 99)
-				{
-					break;
-				}
-				if (groupIndex == 100)
-				{
-					break;
-				}
-				pieceIndex2 = int.Parse(pieceName2.Substring(0, 3));
-			}
-			else
-			{
-				pieceIndex2 = int.Parse(pieceName2.Substring(0, 2));
-			}
+			int pieceIndex2 = int.Parse(pieceName2.Substring(0, pieceName2.IndexOf('_')));
 			Transform oldParent = base.transform.parent;
 			// The index is padded to 3 digits, so piece 7 becomes "par_007", and parsing after the
 			// "par_" prefix is removed gives back 7.
