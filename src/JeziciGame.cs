@@ -1,4 +1,3 @@
-using System.Xml;
 using UnityEngine;
 
 /// <summary>
@@ -7,20 +6,10 @@ using UnityEngine;
 public class JeziciGame : MonoBehaviour
 {
     /// <summary>
-    /// Loads the strings file of language jezik (SelectCategory.lokCategoryResources followed by
-    /// the number, a TextAsset) and makes its root element Lokalizacija.xmlHolder. Without such a
-    /// file the texts stay as they were.
+    /// Loads the strings of language jezik into Lokalizacija.xmlHolder.
     /// </summary>
     public void Lokalizuj(int jezik)
     {
-        TextAsset tekst = Resources.Load<TextAsset>(SelectCategory.lokCategoryResources + jezik.ToString());
-        if (tekst == null)
-        {
-            Debug.Log("Nema prevoda za jezik " + jezik + " u " + SelectCategory.lokCategoryResources);
-            return;
-        }
-        XmlDocument xml = new XmlDocument();
-        xml.LoadXml(tekst.text);
-        Lokalizacija.xmlHolder = xml.DocumentElement;
+        Lokalizacija.Ucitaj(jezik);
     }
 }

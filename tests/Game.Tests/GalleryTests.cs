@@ -30,15 +30,6 @@ public class GalleryTests : GameTest
 
     static void Tap(string path) { Host.Click(path); Host.Wait(0.3f); }
 
-    static string Output(Action act)
-    {
-        TextWriter old = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try { act(); } finally { Console.SetOut(old); }
-        return log.ToString();
-    }
-
     // Job 1
     [Fact]
     public void TheMenusPuzzleButtonReachesTheGalleryThroughTheSplash()

@@ -46,6 +46,16 @@ public abstract class GameTest : IDisposable
         Engine.Run(0.1f);
     }
 
+    /// <summary>What the game prints (Debug.Log, URLs, Android calls) while act runs.</summary>
+    protected static string Output(Action act)
+    {
+        TextWriter old = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try { act(); } finally { Console.SetOut(old); }
+        return log.ToString();
+    }
+
     protected static GameObject Find(string path) { return Host.Find(path); }
 
     public void Dispose()

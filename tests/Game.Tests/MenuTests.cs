@@ -15,16 +15,6 @@ public class MenuTests : GameTest
         return db;
     }
 
-    /// <summary>What the game prints (Debug.Log, URLs, Android calls) while act runs.</summary>
-    static string Output(Action act)
-    {
-        TextWriter old = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try { act(); } finally { Console.SetOut(old); }
-        return log.ToString();
-    }
-
     // Job 1: menu panels.
     [Fact]
     public void ButtonsOpenAndCloseThePanels()

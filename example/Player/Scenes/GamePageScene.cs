@@ -7,6 +7,7 @@
 // unlock dialog is in front of it.
 using System;
 using UnityEngine;
+using static JigsawKit;
 
 public static class GamePageScene
 {
@@ -134,46 +135,6 @@ public static class GamePageScene
         Kit.Button("NoQuit", puzzle.QuitPanel.transform, () => puzzle.NoQuit(), 1.5f, 0f);
     }
 
-    static Sprite[] Sprites(string prefix, int first, int count)
-    {
-        var sprites = new Sprite[count];
-        for (int i = 0; i < count; i++) sprites[i] = Kit.Blank(prefix + (first + i));
-        return sprites;
-    }
-
-    /// <summary>An object at a local position including z, with the given components.</summary>
-    static GameObject Put(string name, Transform parent, float x, float y, float z, params Type[] components)
-    {
-        GameObject go = Kit.Obj(name, parent, x, y, components);
-        go.transform.localPosition = new Vector3(x, y, z);
-        return go;
-    }
-
-    /// <summary>A tappable object: a blank sprite with a 1x1 collider.</summary>
-    static GameObject Button(string name, Transform parent, float x, float y, float z)
-    {
-        GameObject go = Put(name, parent, x, y, z, typeof(SpriteRenderer), typeof(BoxCollider));
-        go.GetComponent<SpriteRenderer>().sprite = Kit.Blank(name);
-        return go;
-    }
-
-    /// <summary>A drawn-only child: a blank sprite, shown or not.</summary>
-    static void Mark(string name, Transform parent, float x, float y, bool shown)
-    {
-        SpriteRenderer r = Put(name, parent, x, y, -0.1f, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
-        r.sprite = Kit.Blank(name);
-        r.enabled = shown;
-    }
-
-    /// <summary>A settings switch: its two halves and its icon.</summary>
-    static void Switch(string name, Transform parent, float x, float y, string icon)
-    {
-        Transform t = Button(name, parent, x, y, 0f).transform;
-        Mark("SettingDugmeLevo", t, -0.25f, 0f, true);
-        Mark("SettingDugmeDesno", t, 0.25f, 0f, true);
-        Mark(icon, t, 0f, 0.3f, true);
-    }
-
     /// <summary>An aid switch of the left menu: its picture and its LED.</summary>
     static void Lit(string name, Transform menu, float y, bool on)
     {
@@ -187,13 +148,5 @@ public static class GamePageScene
     {
         Mark(prefix + "1", button, -0.25f, 0f, true);
         Mark(prefix + "2", button, 0.25f, 0f, true);
-    }
-
-    /// <summary>The three parts of a green button, tinted while pressed.</summary>
-    static void Green(Transform button)
-    {
-        Mark("greenLevo", button, -0.3f, 0f, true);
-        Mark("greenCentar", button, 0f, 0f, true);
-        Mark("greenDesno", button, 0.3f, 0f, true);
     }
 }
