@@ -79,7 +79,6 @@ namespace UnityEngine
             return default;
         }
 
-        public void CallStatic(string methodName, params object[] args) => Invoke<object>(methodName, args);
         public T CallStatic<T>(string methodName, params object[] args) => Invoke<T>(methodName, args);
     }
 }

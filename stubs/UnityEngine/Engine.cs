@@ -25,7 +25,6 @@ namespace UnityEngine
         class Timer { public MonoBehaviour owner; public string method; public Action action; public float at, repeat; }
 
         public static void RegisterScene(int buildIndex, string name, Action build) { scenes[buildIndex] = (name, build); }
-        public static IEnumerable<int> SceneIndexes { get { return scenes.Keys.OrderBy(i => i); } }
         internal static int SceneIndex(string name)
         {
             foreach (var s in scenes) if (s.Value.name == name) return s.Key;
@@ -121,7 +120,6 @@ namespace UnityEngine
         {
             timers.RemoveAll(t => t.owner == owner && (method == null || t.method == method));
         }
-        internal static bool IsInvoking(MonoBehaviour owner, string method) { return timers.Any(t => t.owner == owner && t.method == method); }
 
         /// <summary>Runs frames for the given seconds of unscaled time.</summary>
         public static void Run(float seconds)

@@ -14,7 +14,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
         internal GameObject(string name, bool rect)
         {
@@ -44,26 +43,12 @@ namespace UnityEngine
             Engine.Refresh(this);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public Component GetComponent(Type type)
         {
             return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
         }
         public T[] GetComponents<T>() { return components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray(); }
-        public T GetComponentInChildren<T>()
-        {
-            T own = GetComponent<T>();
-            if (own != null && !own.Equals(null)) return own;
-            foreach (Transform child in transform)
-            {
-                if (!child.gameObject.activeInHierarchy) continue;
-                T found = child.gameObject.GetComponentInChildren<T>();
-                if (found != null && !found.Equals(null)) return found;
-            }
-            return default(T);
-        }
 
         public T GetComponentInParent<T>()
         {
@@ -105,14 +90,10 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             return Engine.objects.Where(go => !go.destroyed && go.tag == tag && go.activeInHierarchy).ToArray();
         }
-
-        public void SendMessage(string methodName) { foreach (var b in components.OfType<MonoBehaviour>().ToList()) b.Call(methodName); }
     }
 
     public class Component : Object
@@ -120,15 +101,12 @@ namespace UnityEngine
         internal GameObject gameObjectRef;
         public GameObject gameObject { get { return gameObjectRef; } }
         public Transform transform { get { return gameObjectRef.transform; } }
-        public string tag { get { return gameObjectRef.tag; } set { gameObjectRef.tag = value; } }
+        public string tag { get { return gameObjectRef.tag; } }
         public override string name { get { return gameObjectRef.name; } set { gameObjectRef.name = value; } }
 
         public T GetComponent<T>() { return gameObjectRef.GetComponent<T>(); }
         public Component GetComponent(Type type) { return gameObjectRef.GetComponent(type); }
         public T[] GetComponents<T>() { return gameObjectRef.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return gameObjectRef.GetComponentInChildren<T>(); }
-        public bool CompareTag(string t) { return gameObjectRef.tag == t; }
-        public void SendMessage(string methodName) { gameObjectRef.SendMessage(methodName); }
 
         internal virtual void OnAdded() { }
     }
@@ -146,6 +124,5 @@ namespace UnityEngine
                 Engine.Refresh(gameObject);
             }
         }
-        public bool isActiveAndEnabled { get { return enabledSelf && gameObject.activeInHierarchy; } }
     }
 }

@@ -14,18 +14,6 @@ namespace UnityEngine
             this.x = x; this.y = y; this.width = width; this.height = height;
         }
 
-        public float xMin => Math.Min(x, x + width);
-        public float xMax => Math.Max(x, x + width);
-        public float yMin => Math.Min(y, y + height);
-        public float yMax => Math.Max(y, y + height);
-        public Vector2 center => new Vector2(x + width / 2f, y + height / 2f);
-
-        /// <summary>True for points inside; the min edges count, the max edges do not.</summary>
-        public bool Contains(Vector2 point) =>
-            point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-
-        public static bool operator ==(Rect a, Rect b) => a.Equals(b);
-        public static bool operator !=(Rect a, Rect b) => !a.Equals(b);
         public bool Equals(Rect o) => x.Equals(o.x) && y.Equals(o.y) && width.Equals(o.width) && height.Equals(o.height);
         public override bool Equals(object other) => other is Rect r && Equals(r);
         public override int GetHashCode() => HashCode.Combine(x, y, width, height);
@@ -40,23 +28,16 @@ namespace UnityEngine
 
         public Bounds(Vector3 center, Vector3 size) { m_center = center; m_extents = size * 0.5f; }
 
-        public Vector3 center { get => m_center; set => m_center = value; }
-        public Vector3 extents { get => m_extents; set => m_extents = value; }
-        public Vector3 size { get => m_extents * 2f; set => m_extents = value * 0.5f; }
-        public Vector3 min { get => m_center - m_extents; set => SetMinMax(value, max); }
-        public Vector3 max { get => m_center + m_extents; set => SetMinMax(min, value); }
+        public Vector3 center { get => m_center; }
+        public Vector3 extents { get => m_extents; }
+        public Vector3 size { get => m_extents * 2f; }
+        public Vector3 min { get => m_center - m_extents; }
+        public Vector3 max { get => m_center + m_extents; }
 
         public void SetMinMax(Vector3 min, Vector3 max)
         {
             m_extents = (max - min) * 0.5f;
             m_center = min + m_extents;
-        }
-
-        /// <summary>True for points inside or on the faces.</summary>
-        public bool Contains(Vector3 p)
-        {
-            Vector3 lo = min, hi = max;
-            return p.x >= lo.x && p.x <= hi.x && p.y >= lo.y && p.y <= hi.y && p.z >= lo.z && p.z <= hi.z;
         }
 
         /// <summary>True when the boxes overlap or touch.</summary>
@@ -69,11 +50,6 @@ namespace UnityEngine
         /// <summary>Grows the box to include the point.</summary>
         public void Encapsulate(Vector3 point) { SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point)); }
 
-        /// <summary>Grows the box to include the other box.</summary>
-        public void Encapsulate(Bounds o) { Encapsulate(o.min); Encapsulate(o.max); }
-
-        public static bool operator ==(Bounds a, Bounds b) => a.m_center == b.m_center && a.m_extents == b.m_extents;
-        public static bool operator !=(Bounds a, Bounds b) => !(a == b);
         public bool Equals(Bounds o) => m_center.Equals(o.m_center) && m_extents.Equals(o.m_extents);
         public override bool Equals(object other) => other is Bounds b && Equals(b);
         public override int GetHashCode() => HashCode.Combine(m_center, m_extents);
@@ -87,11 +63,8 @@ namespace UnityEngine
 
         public Ray(Vector3 origin, Vector3 direction) { m_origin = origin; m_direction = direction.normalized; }
 
-        public Vector3 origin { get => m_origin; set => m_origin = value; }
-        public Vector3 direction { get => m_direction; set => m_direction = value.normalized; }
-
-        /// <summary>The point distance units along the ray.</summary>
-        public Vector3 GetPoint(float distance) => m_origin + m_direction * distance;
+        public Vector3 origin { get => m_origin; }
+        public Vector3 direction { get => m_direction; }
 
         public override string ToString() => "Origin: " + m_origin + ", Dir: " + m_direction;
     }

@@ -44,7 +44,6 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) { return pressed.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
-        public static bool GetMouseButton(int button) { return button == 0 && held; }
 
         /// <summary>The object under the pointer: the nearest enabled collider, 3D or 2D, along the main camera's ray.</summary>
         internal static GameObject UnderPointer()
@@ -89,7 +88,7 @@ namespace UnityEngine
             {
                 Send(mouseTarget, "OnMouseDrag");
             }
-            var data = new PointerEventData { position = mousePosition, pressPosition = pressPosition };
+            var data = new PointerEventData { position = mousePosition };
             if (held && !down && dragTarget != null && !dragging && mousePosition != pressPosition)
             {
                 dragging = true;
@@ -112,7 +111,6 @@ namespace UnityEngine.EventSystems
     public class PointerEventData
     {
         public Vector2 position { get; set; }
-        public Vector2 pressPosition { get; set; }
     }
     public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler { void OnDrag(PointerEventData eventData); }

@@ -22,22 +22,12 @@ namespace UnityEngine
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public static implicit operator bool(Object o) { return !IsNull(o); }
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
         public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Clone(original, parent); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return Instantiate(original, position, rotation, null);
-        }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            T copy = (T)Cloner.Clone(original, parent, true, position, rotation);
-            return copy;
-        }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t)
@@ -46,7 +36,6 @@ namespace UnityEngine
             if (t > 0f) Engine.Delay(t, () => Destroy(obj));
             else Engine.ScheduleDestroy(obj);
         }
-        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -73,7 +62,7 @@ namespace UnityEngine
     /// <summary>Instantiate: deep copy of an object tree, remapping references inside the tree to the copies.</summary>
     static class Cloner
     {
-        public static Object Clone(Object original, Transform parent, bool place = false, Vector3 position = default, Quaternion rotation = default)
+        public static Object Clone(Object original, Transform parent)
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>();
@@ -84,8 +73,7 @@ namespace UnityEngine
                 if (pair.Key is Component from) CopyFields(from, (Component)pair.Value, map);
             copy.name = source.name + "(Clone)";
             if (parent != null) copy.transform.SetParent(parent, false);
-            if (place) { copy.transform.position = position; copy.transform.rotation = rotation; }
-            else if (parent == null) { copy.transform.position = source.transform.position; copy.transform.rotation = source.transform.rotation; copy.transform.localScale = source.transform.lossyScale; }
+            else { copy.transform.position = source.transform.position; copy.transform.rotation = source.transform.rotation; copy.transform.localScale = source.transform.lossyScale; }
             Engine.suspendLifecycle = wasBuilding;
             Engine.Refresh(copy);
             return map[original];

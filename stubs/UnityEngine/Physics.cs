@@ -11,7 +11,6 @@ namespace UnityEngine
         public bool enabled = true;
         public bool isTrigger;
         public virtual Bounds bounds { get { return Physics.Box(transform, Vector3.zero, Vector3.one); } }
-        public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
     }
 
     public class BoxCollider : Collider
@@ -44,11 +43,7 @@ namespace UnityEngine
         public override Bounds bounds { get { return Physics.Box(transform, offset, new Vector3(size.x, size.y, 0f)); } }
     }
 
-    public class Rigidbody : Component
-    {
-        public bool isKinematic;
-        public bool useGravity = true;
-    }
+    public class Rigidbody : Component { }
 
     public class Rigidbody2D : Component
     {
@@ -62,10 +57,8 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
         public float distance { get; internal set; }
         public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
     }
 
     public static class Physics
@@ -120,7 +113,7 @@ namespace UnityEngine
                 float d = Hit(ray, c.bounds);
                 if (d < 0f || d > maxDistance || d >= best) continue;
                 best = d;
-                hitInfo = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) };
+                hitInfo = new RaycastHit { collider = c, distance = d };
             }
             return hitInfo.collider != null;
         }

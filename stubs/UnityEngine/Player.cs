@@ -10,7 +10,6 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static int frameCount { get; private set; }
@@ -18,15 +17,14 @@ namespace UnityEngine
         internal static void Advance()
         {
             frameCount++;
-            unscaledDeltaTime = frameLength;
             deltaTime = frameLength * timeScale;
             time += deltaTime;
             unscaledTime += frameLength;
         }
-        internal static void Reset() { timeScale = 1f; fixedDeltaTime = 0.02f; deltaTime = unscaledDeltaTime = time = unscaledTime = 0f; frameCount = 0; }
+        internal static void Reset() { timeScale = 1f; fixedDeltaTime = 0.02f; deltaTime = time = unscaledTime = 0f; frameCount = 0; }
     }
 
-    public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = LandscapeLeft }
+    public enum ScreenOrientation { Portrait = 1, LandscapeLeft = 3, Landscape = LandscapeLeft }
 
     public static class Screen
     {
@@ -38,8 +36,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
-        public static void LogError(object message) { Console.WriteLine("Error: " + message); }
     }
 
     public static class Application
@@ -71,7 +67,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0.9f; } }
     }
 }
 
@@ -87,6 +82,5 @@ namespace UnityEngine.SceneManagement
             Engine.RequestLoad(sceneBuildIndex, 1, op);
             return op;
         }
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(Engine.SceneIndex(sceneName)); }
     }
 }

@@ -136,17 +136,6 @@ namespace UnityEngine
             lock (gate) { if (Values.Remove(key)) Save(); }
         }
 
-        public static void DeleteAll()
-        {
-            lock (gate) { Values.Clear(); Save(); }
-        }
-
-        /// <summary>The keys, sorted.</summary>
-        public static IEnumerable<string> Keys
-        {
-            get { lock (gate) return Values.Keys.OrderBy(k => k, StringComparer.Ordinal).ToList(); }
-        }
-
         /// <summary>One "key=value" line per key, sorted by key (floats in invariant culture).</summary>
         public static string Dump()
         {

@@ -14,7 +14,6 @@ namespace UnityEngine
         public Material material
         {
             get { if (instance == null) instance = new Material(sharedMaterial); return instance; }
-            set { instance = value; }
         }
 
         protected virtual Vector3 LocalSize { get { return new Vector3(1f, 1f, 0f); } }
@@ -37,13 +36,12 @@ namespace UnityEngine
         }
     }
 
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+    public enum FontStyle { Normal }
 
     public class TextMesh : Component
     {
         public string text = "";
         public FontStyle fontStyle;
-        public Color color = Color.white;
     }
 
     public struct AnimatorStateInfo

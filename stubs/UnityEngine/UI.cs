@@ -32,10 +32,7 @@ namespace UnityEngine.UI
 {
     using UnityEngine.Events;
 
-    public class Graphic : Behaviour
-    {
-        public Color color = Color.white;
-    }
+    public class Graphic : Behaviour { }
 
     public class Text : Graphic
     {
@@ -73,7 +70,7 @@ namespace UnityEngine.UI
 
     public class RectOffset
     {
-        public int left, right, top, bottom;
+        public int left, top;
     }
 
     /// <summary>Places its active children, in order, in rows of constraintCount cells, left to right and top down, in its own local units.</summary>
