@@ -22,7 +22,7 @@ namespace UnityEngine
         /// <summary>Set when the game calls Application.Quit; the host stops on it.</summary>
         public static bool quitRequested;
 
-        class Timer { public MonoBehaviour owner; public string method; public Action action; public float at, repeat; }
+        class Timer { public MonoBehaviour owner; public string method; public float at, repeat; }
 
         public static void RegisterScene(int buildIndex, string name, Action build) { scenes[buildIndex] = (name, build); }
         internal static int SceneIndex(string name)
@@ -111,7 +111,6 @@ namespace UnityEngine
             else obj.destroyed = true;
         }
 
-        internal static void Delay(float seconds, Action action) { timers.Add(new Timer { action = action, at = Time.time + seconds, repeat = -1f }); }
         internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
         {
             timers.Add(new Timer { owner = owner, method = method, at = Time.time + time, repeat = repeat });
@@ -150,8 +149,7 @@ namespace UnityEngine
             {
                 if (t.at > Time.time || !timers.Contains(t)) continue;
                 if (t.repeat < 0f) timers.Remove(t); else t.at += Math.Max(t.repeat, Time.frameLength);
-                if (t.action != null) t.action();
-                else if (!t.owner.destroyed) t.owner.Call(t.method);
+                if (!t.owner.destroyed) t.owner.Call(t.method);
             }
             StepCoroutines("update");
             foreach (MonoBehaviour mb in Live()) if (mb.live && mb.started) mb.Call("LateUpdate");

@@ -29,13 +29,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Clone(original, parent); }
 
-        public static void Destroy(Object obj) { Destroy(obj, 0f); }
-        public static void Destroy(Object obj, float t)
-        {
-            if (IsNull(obj)) return;
-            if (t > 0f) Engine.Delay(t, () => Destroy(obj));
-            else Engine.ScheduleDestroy(obj);
-        }
+        public static void Destroy(Object obj) { if (!IsNull(obj)) Engine.ScheduleDestroy(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -56,8 +50,6 @@ namespace UnityEngine
             return found.ToArray();
         }
     }
-
-    [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 
     /// <summary>Instantiate: deep copy of an object tree, remapping references inside the tree to the copies.</summary>
     static class Cloner
@@ -103,14 +95,14 @@ namespace UnityEngine
             return copy;
         }
 
-        // Unity copies what it serializes: every field of its own components, and the public or
-        // [SerializeField] fields of scripts; private state of a script starts afresh.
+        // Unity copies what it serializes: every field of its own components, and the public
+        // fields of scripts; private state of a script starts afresh.
         static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
         {
             for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    bool serialized = !f.IsDefined(typeof(NonSerializedAttribute), false) && (t.Assembly == typeof(Object).Assembly || f.IsPublic || f.IsDefined(typeof(SerializeField), false));
+                    bool serialized = !f.IsDefined(typeof(NonSerializedAttribute), false) && (t.Assembly == typeof(Object).Assembly || f.IsPublic);
                     if (serialized) f.SetValue(to, CopyValue(f.GetValue(from), map, 0));
                 }
             if (from is Behaviour b) ((Behaviour)to).enabledSelf = b.enabledSelf;
