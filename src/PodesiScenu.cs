@@ -658,6 +658,7 @@ public class PodesiScenu: MonoBehaviour
                             // Next picture number is the current one plus one. For example, "4"
                             // gives 5.
                             redniBrojSlike = ParseFast(PlayerPrefs.GetString("NazivSlike", "1")) + 1;
+                            if (redniBrojSlike > ClickCategory.kategorijaBrojPuzli) redniBrojSlike = 1;
                             GameObject.Find("PitalicaVideo").transform.Translate(0f, 150f, 0f);
 
                             string putanjaDugmeta;
@@ -708,6 +709,7 @@ public class PodesiScenu: MonoBehaviour
                         else
                         {
                             redniBrojSlike = ParseFast(PlayerPrefs.GetString("NazivSlike", "1")) + 1;
+                            if (redniBrojSlike > ClickCategory.kategorijaBrojPuzli) redniBrojSlike = 1;
                             // Price is 100 coins times the picture number. For example, picture 5
                             // costs 500. The coins are deducted and saved before the scene loads.
                             Debug.Log(redniBrojSlike * 100 + "KolkoJeOvoBare");
@@ -1195,6 +1197,7 @@ public class PodesiScenu: MonoBehaviour
                         {
                             ExitSetUp(true);
                             ChangeScene = "GamePage";
+                            GameObject.Find("ExitText").GetComponent<TextMesh>().text = Lokalizacija.xmlHolder.ChildNodes[22].InnerText.Replace("\\n", " ") + "?";
                         }
                         // izlaz false makes Yes in the exit dialog run RunNewScene rather than
                         // quit.
@@ -1314,6 +1317,7 @@ public class PodesiScenu: MonoBehaviour
                             {
                                 ExitSetUp(true);
                                 ChangeScene = "SplashPage";
+                                GameObject.Find("ExitText").GetComponent<TextMesh>().text = Lokalizacija.xmlHolder.ChildNodes[21].InnerText.Replace("\\n", " ") + "?";
                             }
                             izlaz = false;
                             stack.Push("home");

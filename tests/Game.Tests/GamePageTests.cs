@@ -128,14 +128,21 @@ public class GamePageTests : GameTest
     }
 
     [Fact]
-    public void Next_AfterTheLastPictureComesTheFirst()
+    public void Next_AfterTheLastPictureUnlocksAndOpensTheFirst()
     {
-        PlayerPrefs.SetString("slika1", "otkljucan");
         Solve();
         PlayerPrefs.SetString("NazivSlike", "20");
         Host.Click("NextGame");
+        Host.Click("WatchButtonNew");
         Assert.Equal("GalleryPage", Application.loadedLevelName);
         Assert.Equal("1", PlayerPrefs.GetString("NazivSlike"));
+        Assert.Equal("otkljucan", PlayerPrefs.GetString("slika1"));
+        Assert.False(PlayerPrefs.HasKey("slika21"));
+        Host.Wait(0.3f);
+        Assert.True(GalleryScene.instance.startOptions.activeInHierarchy);
+        Host.Click("FirstPlayButton");
+        Host.Wait(1.2f);
+        Assert.Equal(4, GameObject.FindGameObjectsWithTag("PuzzlePiece").Length);
     }
 
     [Fact]
@@ -244,9 +251,12 @@ public class GamePageTests : GameTest
         Host.Click("settingsChooseOptions");
         Host.Click(option);
         Assert.Equal(0f, Find("EndObjectContainer").transform.position.x);
+        Assert.Equal(option == "HomeOption" ? "Do you want to go back to the menu?" : "Do you want to restart the puzzle?", Find("ExitText").GetComponent<TextMesh>().text);
         Host.Click("NoButton");
         Assert.Equal(20f, Find("EndObjectContainer").transform.position.x);
         Assert.Equal("Do you really want to exit?", Find("ExitText").GetComponent<TextMesh>().text);
+        Host.Key(KeyCode.Escape); // the marker is gone: Back closes the settings, not a dialog already closed
+        Assert.Equal(20f, Find("EndObjectContainer").transform.position.x);
         Host.Click(option);
         Host.Click("yesButton");
         Assert.Equal(scene, Application.loadedLevelName);
