@@ -1,10 +1,12 @@
-// The host's console commands: load, wait, click, drag, key, screen, show, prefs, quit.
+// The host's console commands: load, wait, click, drag, key, screen, show, prefs, ads, quit.
 // Each drives the engine stand-in the way a player's hand would.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -29,6 +31,10 @@ public static class Host
             case "screen": Screen.width = int.Parse(w[1]); Screen.height = int.Parse(w[2]); break;
             case "show": Console.Write(Show(w.Length > 1 ? w[1] : null)); break;
             case "prefs": Console.Write(PlayerPrefs.Dump()); break;
+            case "ads": // the ad stand-in for the rest of the session: finished, skipped or none (not ready)
+                Advertisement.isReady = w[1] != "none";
+                Advertisement.showResult = w[1] == "skipped" ? ShowResult.Skipped : ShowResult.Finished;
+                break;
             case "quit": Engine.quitRequested = true; break;
             default: Console.WriteLine("! unknown command: " + w[0]); break;
         }
@@ -58,10 +64,11 @@ public static class Host
         return cam == null ? Vector3.zero : cam.WorldToScreenPoint(world);
     }
 
-    /// <summary>Press and release on the object; a UI Button gets its onClick, a Toggle flips.</summary>
+    /// <summary>Press and release on the object; a UI Button gets its onClick, a Toggle flips. An active UI
+    /// object (Image or Button) drawn over its point, later in the hierarchy, takes the press instead.</summary>
     public static void Click(string path)
     {
-        GameObject go = Find(path);
+        GameObject go = OnTop(Find(path));
         Vector3 at = ScreenOf(go.transform.position);
         Input.SetPointer(at, true);
         Engine.Frame();
@@ -75,6 +82,26 @@ public static class Host
             if (toggle != null && toggle.enabled && toggle.interactable) toggle.isOn = !toggle.isOn;
         }
         Engine.Frame();
+    }
+
+    static GameObject OnTop(GameObject go)
+    {
+        GameObject top = go;
+        bool after = false;
+        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null).SelectMany(Hierarchy))
+        {
+            if (t == go.transform) after = true;
+            else if (after && t.gameObject.activeInHierarchy && (t.GetComponent<Image>() != null || t.GetComponent<Button>() != null)
+                && Vector2.Distance(t.position, go.transform.position) < 0.01f) top = t.gameObject;
+        }
+        return top;
+    }
+
+    static IEnumerable<Transform> Hierarchy(Transform t)
+    {
+        yield return t;
+        foreach (Transform child in t)
+            foreach (Transform below in Hierarchy(child)) yield return below;
     }
 
     /// <summary>Press on the object, move to a world point over a third of a second, release.</summary>

@@ -1,5 +1,6 @@
 // A plain stand-in for the ad network (Unity Ads): no ad is fetched or shown. It reports a video
-// ready and, when one is shown, the result set here; a test may set it to not ready or skipped.
+// ready and, when one is shown, the result set here; a test or the console's `ads` command may set
+// it to not ready or skipped.
 using System;
 
 namespace UnityEngine.Advertisements

@@ -142,7 +142,7 @@ public class MathTests : GameTest
     [Fact]
     public void RestartReloadsTheQuiz()
     {
-        Advertisement.isReady = false;
+        Host.Execute("ads none");
         Start(4);
         for (int i = 0; i < 3; i++) AnswerWrong();
         Host.Click("Canvas/GameOver/Restart");

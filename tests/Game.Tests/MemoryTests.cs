@@ -130,6 +130,7 @@ public class MemoryTests : GameTest
     [InlineData(3, "toy")]
     public void EachCategoryShowsItsOwnPictures(int category, string theme)
     {
+        if (category > 0) PlayerPrefs.SetInt("Locked" + (category - 1), 1); // bought, as BuyField saves it
         Choose(category);
 
         Flip(0, 3);
@@ -146,10 +147,11 @@ public class MemoryTests : GameTest
     {
         PlayerPrefs.SetInt("Coins", coins);
         Start(5);
-        string locked = "Canvas/ChosePanel/Category" + (lockIndex + 1) + "/Locked";
+        string category = "Canvas/ChosePanel/Category" + (lockIndex + 1), locked = category + "/Locked";
         int price = 300 + 100 * lockIndex;
 
-        Host.Click(locked);
+        Host.Click(category); // the lock over the theme takes the tap
+        Assert.Equal(0, Cards);
         Assert.Equal("Buy for " + price + " Coins", Find("Canvas/BuyPanel/TextBuy").GetComponent<Text>().text);
         Host.Click("Canvas/BuyPanel/BuyButton");
 
@@ -162,6 +164,8 @@ public class MemoryTests : GameTest
             Host.Load("Memory");
             Assert.Null(GameObject.Find(locked));
             Assert.Equal((coins - price).ToString(), Find("Canvas/Coins").GetComponent<Text>().text);
+            Host.Click(category);
+            Assert.Equal(6, Cards);
         }
         else
         {

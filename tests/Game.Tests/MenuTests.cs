@@ -41,8 +41,8 @@ public class MenuTests : GameTest
     {
         MenuManager.ukljuciMinigamePanel = false;
         Start(0);
-        Host.Click("OpenSettings");
         Host.Click("OpenGamePanel");
+        Host.Click("OpenSettings");
         Host.Click("OpenQuit");
         string[] order = { "QuitPanel", "SettingsPanel", "GamePanel", "Interstitital" };
         for (int i = 0; i < order.Length; i++)
@@ -167,6 +167,7 @@ public class MenuTests : GameTest
     public void GameLaunchesWhenNoInterstitialIsReady()
     {
         Advertisement.isReady = false;
+        MenuManager.ukljuciMinigamePanel = false;
         Start(0);
         Host.Click("OpenGamePanel");
         string log = Output(() => { Host.Click("GamePanel/OpenBojanke"); Host.Wait(0.1f); });

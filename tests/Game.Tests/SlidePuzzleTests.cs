@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
@@ -78,7 +77,7 @@ public class SlidePuzzleTests : GameTest
     public void WatchingAVideoUnlocksMedium()
     {
         Begin();
-        Host.Click("Canvas/SelectDificulty/MediumLock");
+        Host.Click("Canvas/SelectDificulty/Medium"); // the lock over it takes the tap
         Find("Canvas/ThanksForWatching");
         Host.Click("Canvas/ThanksForWatching/OK");
         Assert.Null(GameObject.Find("Canvas/ThanksForWatching"));
@@ -90,12 +89,11 @@ public class SlidePuzzleTests : GameTest
     }
 
     [Theory]
-    [InlineData(false, ShowResult.Finished, "Canvas/NoRewardVideo")]
-    [InlineData(true, ShowResult.Skipped, null)]
-    public void WithoutAWatchedVideoMediumStaysLocked(bool ready, ShowResult result, string panel)
+    [InlineData("none", "Canvas/NoRewardVideo")]
+    [InlineData("skipped", null)]
+    public void WithoutAWatchedVideoMediumStaysLocked(string ads, string panel)
     {
-        Advertisement.isReady = ready;
-        Advertisement.showResult = result;
+        Host.Execute("ads " + ads);
         Begin();
         Host.Click("Canvas/SelectDificulty/MediumLock");
         Assert.Null(GameObject.Find("Canvas/ThanksForWatching"));
@@ -111,8 +109,9 @@ public class SlidePuzzleTests : GameTest
         PlayerPrefs.SetInt("mediumUnlockedInt", 1);
         PlayerPrefs.SetInt("LastMediumLevel", 1);
         Begin();
-        Host.Click("Canvas/SelectDificulty/HardLock");
+        Host.Click("Canvas/SelectDificulty/Hard");
         Find("Canvas/NotUnlockedHardYet");
+        Assert.Null(GameObject.Find("LargeTable/LargeTile2(Clone)"));
         Host.Click("Canvas/NotUnlockedHardYet/Close");
         Host.Click("Canvas/SelectDificulty/Medium");
         Solve();

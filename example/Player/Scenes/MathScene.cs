@@ -43,7 +43,10 @@ public static class MathScene
 
         math.questionString = Kit.Label("Question", ui, "", 0f, 2.5f);
         math.parentPicture = Kit.Obj("Picture", ui, 0f, 0.5f);
-        math.parentAnswers = Kit.Obj("Answers", ui, 0f, -2.5f);
+        math.parentAnswers = Kit.Obj("Answers", ui, -4f, -2.5f, typeof(GridLayoutGroup));
+        GridLayoutGroup row = math.parentAnswers.GetComponent<GridLayoutGroup>();
+        row.cellSize = new Vector2(2f, 1f);
+        row.constraintCount = 4;
         math.heartparticle = Kit.Obj("HeartParticle", ui, -6f, 4.3f);
 
         math.CoinsPanel = Kit.Hidden(Kit.Obj("CoinsPanel", ui, 0f, 0f, typeof(Image)));

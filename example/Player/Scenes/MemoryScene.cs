@@ -39,7 +39,7 @@ public static class MemoryScene
         Kit.Button("RestartTheme", canvas, () => game.RestartTheme(), 7f, 1f);
         Kit.Button("Quit", canvas, () => game.OpenQuit(), 7f, 0f);
 
-        // Category choice; themes 1..3 carry a lock that opens the shop for lock 0..2.
+        // Category choice; themes 1..3 carry a lock over their button that opens the shop for lock 0..2.
         GameObject chose = Kit.Obj("ChosePanel", canvas);
         game.ChosePanelObject = chose;
         for (int i = 0; i < 4; i++)
@@ -48,7 +48,7 @@ public static class MemoryScene
             GameObject button = Kit.Button("Category" + i, chose.transform, () => game._ChoseCategory(category), -6f, 3f - 2f * i);
             if (i == 0) continue;
             int field = i - 1;
-            GameObject locked = Kit.Button("Locked", button.transform, () => game.ClickField(field), 1f, 0f);
+            GameObject locked = Kit.Button("Locked", button.transform, () => game.ClickField(field));
             game._LockedLevels.Add(new LockedLevels { LockedImage = locked });
         }
 

@@ -56,9 +56,10 @@ public static class MenuScene
         Kit.Button("AppQuit", menu.QuitPanel.transform, () => menu.AppQuit(), -1f, 0f);
         Kit.Button("CloseQuit", menu.QuitPanel.transform, () => menu.CloseQuit(), 1f, 0f);
 
-        // Active when the scene opens: the Awake coroutine shows or hides it.
-        menu.Interstitital = Kit.Obj("Interstitital", null, 0f, 0f, typeof(Image));
-        Kit.Button("CloseInterStitial", menu.Interstitital.transform, () => menu.CloseInterStitial(), 3f, 3f);
+        // Active when the scene opens: the Awake coroutine shows or hides it. It lies beside the menu's
+        // buttons, which stay in reach (Escape closes it after the other panels).
+        menu.Interstitital = Kit.Obj("Interstitital", null, 5f, 1f, typeof(Image));
+        Kit.Button("CloseInterStitial", menu.Interstitital.transform, () => menu.CloseInterStitial(), 1f, 1f);
 
         // Click-sound helpers, each with its own source and a button per method.
         sndPlay snd = Kit.Add<sndPlay>("SndPlay");
