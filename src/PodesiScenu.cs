@@ -656,7 +656,7 @@ public class PodesiScenu: MonoBehaviour
                             GameObject.Find(watchTekst1).GetComponent<TextMesh>().text = "Watch video";
                             GameObject.Find(watchTekst2).GetComponent<TextMesh>().text = "to unlock the puzzle";
                             // Next picture number is the current one plus one. For example, "4"
-                            // gives 5.
+                            // gives 5; after the category's last picture comes 1.
                             redniBrojSlike = ParseFast(PlayerPrefs.GetString("NazivSlike", "1")) + 1;
                             if (redniBrojSlike > ClickCategory.kategorijaBrojPuzli) redniBrojSlike = 1;
                             GameObject.Find("PitalicaVideo").transform.Translate(0f, 150f, 0f);

@@ -88,7 +88,7 @@ public static class Host
     {
         GameObject top = go;
         bool after = false;
-        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null).SelectMany(Hierarchy))
+        foreach (Transform t in Roots().SelectMany(Hierarchy))
         {
             if (t == go.transform) after = true;
             else if (after && t.gameObject.activeInHierarchy && (t.GetComponent<Image>() != null || t.GetComponent<Button>() != null)
@@ -96,6 +96,8 @@ public static class Host
         }
         return top;
     }
+
+    static IEnumerable<Transform> Roots() { return UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null); }
 
     static IEnumerable<Transform> Hierarchy(Transform t)
     {
@@ -134,8 +136,7 @@ public static class Host
         var text = new StringBuilder();
         if (path != null) Show(Find(path).transform, 0, text);
         else
-            foreach (GameObject root in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null).Select(t => t.gameObject))
-                Show(root.transform, 0, text);
+            foreach (Transform root in Roots()) Show(root, 0, text);
         return text.ToString();
     }
 
