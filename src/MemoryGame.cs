@@ -354,7 +354,7 @@ public class MemoryGame : MonoBehaviour
 
             gridLayout.constraintCount = 3;
             gridLayout.padding.left = 150;
-            gridLayout.padding.left = 100;
+            gridLayout.padding.top = 100;
             gridLayout.cellSize = new Vector2(350, 350);
             gridLayout.spacing = new Vector2(100, 100);
             TimerClass = 20;
@@ -453,11 +453,13 @@ public class MemoryGame : MonoBehaviour
     }
 
     /// <summary>
-    /// Restart goes through GenerateNew, so it also adds 50 coins and raises pickSize by one.
+    /// Restart goes through GenerateNew, so it also adds 50 coins and raises pickSize by one; the
+    /// pair count starts again from zero.
     /// </summary>
     public void Restart()
     {
         GenerateNew();
+        completedWay = 0;
         GameOverPanel.SetActive(false);
         firstGamoObj = null;
         secondGamoObj = null;

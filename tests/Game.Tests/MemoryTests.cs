@@ -96,6 +96,20 @@ public class MemoryTests : GameTest
     }
 
     [Fact]
+    public void RestartAfterTimeOutGoesToTheNextSizeCountingPairsFromNone()
+    {
+        Advertisement.isReady = false;
+        Choose(0);
+        Flip(0, 3);
+        Host.Wait(10.5f);
+        Host.Click("Canvas/GameOverPanel/Restart");
+        Host.Wait(0.25f);
+
+        Assert.Equal(12, Cards);
+        Assert.Equal(0, Game.completedWay);
+    }
+
+    [Fact]
     public void WithARewardedVideoTimeOutOffersItAndWatchingAddsTenSeconds()
     {
         Choose(0);
