@@ -116,9 +116,9 @@ public class EnergyControl : MonoBehaviour
                 watchVideoButtonOnDisplay.SetActive(false);
             }
 
-            // The countdown resumes from the saved minutes minus minutes away. For example, 40
-            // saved and 15 away gives 25:00.
-            timeUntilNext = new System.TimeSpan(0, _timerActual - _timePassed, 0);
+            // The countdown resumes from the saved minutes minus the minutes away beyond the whole
+            // hours already added. For example, 40 saved and 15 away gives 25:00, 90 away 10:00.
+            timeUntilNext = new System.TimeSpan(0, _timerActual - _timePassed % 60, 0);
             Debug.Log(string.Empty + timeUntilNext.ToString());
             InvokeRepeating("Tick", 0, 1);
         }
@@ -135,20 +135,23 @@ public class EnergyControl : MonoBehaviour
 
         TenCoinsPrice.text = oduzmiCoins.ToString() + " Coins";
 
+    }
 
+    void OnEnable()
+    {
         // These are unsubscribed in OnDisable so that a disabled instance is not called.
         LevelControler.OnLevelStarted += OnLevelStarted;
         LevelControler.OnDificultySelected += OnLevelStarted;
-
     }
 
     void OnLevelStarted()
     {
-        // Spending from a full bar is what starts the hourly countdown, because Tick is not
-        // running while energy is full.
+        // Spending from a full bar starts the hourly countdown afresh; a Tick still running from
+        // the refill to 10 is cancelled first, so only one counts down.
         if (energyLeft == 10)   //dodato zbog timera kada aktivira instant nove cetvospravica da krene timer
         {
             timeUntilNext = new System.TimeSpan(0, 60, 0);
+            CancelInvoke("Tick");
             InvokeRepeating("Tick", 0, 1);
 
 

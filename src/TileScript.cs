@@ -67,7 +67,8 @@ public class TileScript : MonoBehaviour , IBeginDragHandler, IDragHandler, IEndD
 
     public void OnEndDrag(PointerEventData eventData)
     {
-        
+        // A drag that the win has already ended does not snap back.
+        if (!draging) return;
         draging = false;
         doSnap = true;
 

@@ -164,6 +164,49 @@ public class SlidePuzzleTests : GameTest
     }
 
     [Fact]
+    public void TimeAwayBeyondTheWholeHoursComesOffTheSavedCountdown()
+    {
+        Save(3, DateTime.Now.AddMinutes(-90));
+        PlayerPrefs.SetInt("_timerActual", 40);
+        PlayerPrefs.SetInt("TimeOnSave", DateTime.Now.Hour * 60 + DateTime.Now.Minute - 90);
+        Begin();
+        Assert.Equal("4", Text("Canvas/Energy/EnergyText"));
+        Assert.Matches("^0[89]:59$", Text("Canvas/Energy/EnergyTimer")); // 08 if a minute turned since the save
+    }
+
+    [Fact]
+    public void ALevelStartedAfterTheCountdownRefilledToTenCountsDownOnce()
+    {
+        Save(9, DateTime.Now);
+        PlayerPrefs.SetInt("_timerActual", 0);
+        Begin();
+        Assert.Equal("10", Text("Canvas/Energy/EnergyText"));
+        Host.Click("Canvas/SelectDificulty/Easy");
+        Host.Wait(2f);
+        Assert.Equal("59:57", Text("Canvas/Energy/EnergyTimer"));
+    }
+
+    [Fact]
+    public void ReleasingTheMainTileAfterItsWinLeavesItAtTheFinish()
+    {
+        Begin();
+        Host.Click("Canvas/SelectDificulty/Easy");
+        Host.Drag(Blocker, new Vector3(1, -5, 0));
+        Vector3 from = Camera.main.WorldToScreenPoint(Find(Main).transform.position);
+        Vector3 to = Camera.main.WorldToScreenPoint(new Vector3(5, Find(Main).transform.position.y, 0));
+        for (int i = 0; i <= 20; i++)
+        {
+            Input.SetPointer(Vector3.Lerp(from, to, i / 20f), true);
+            Engine.Frame();
+        }
+        Host.Wait(1.5f);
+        Vector3 won = Find(Main).transform.position;
+        Input.SetPointer(to, false);
+        Host.Wait(0.5f);
+        Assert.Equal(won, Find(Main).transform.position);
+    }
+
+    [Fact]
     public void AtZeroEnergyAVideoRefillsToTen()
     {
         Save(0, DateTime.Now);
