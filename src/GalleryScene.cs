@@ -99,9 +99,8 @@ public class GalleryScene : MonoBehaviour
                 }
             }
         }
-        // The unlock key is the object name followed by the category number. For example, "slika7"
-        // in category 3 gives "slika73".
-        PlayerPrefs.SetString(imeSlikeOtkljucane + ClickCategory.num_category.ToString(), "otkljucan");
+        // The unlock key is the object name, the key that ProveriOtkljucane reads.
+        PlayerPrefs.SetString(imeSlikeOtkljucane, "otkljucan");
         ProveriOtkljucane();//
     }//
 
@@ -611,6 +610,10 @@ public class GalleryScene : MonoBehaviour
                                 nextZakljucan = true; PlayerPrefs.SetString("NazivSlike", "20"); StaKliknuto = 20; break;
                         }
                     }
+                    else {
+                        // The other categories store the number from the name ("slika37x" gives "37").
+                        PlayerPrefs.SetString("NazivSlike", imeObjekta.Substring(5).TrimEnd('x'));
+                    }
 
                     // NazivSlike and imeSlikeOtkljucane are stored even for a locked picture.
                     // ActivatePhoto can then unlock and open this same picture after the video.
@@ -766,8 +769,8 @@ public class GalleryScene : MonoBehaviour
 
     /// <summary>
     /// The continue value has the form "&lt;picture&gt;_&lt;category&gt;", with "0_1" used when it
-    /// is empty. The split width follows the digit count of NazivSlike. For example, "12_3" with
-    /// NazivSlike 12 gives "12" and "3".
+    /// is empty. The split width follows the digit count of its picture part. For example, "12_3"
+    /// gives "12" and "3".
     /// </summary>
     public void OsveziContinue() {
       
@@ -778,16 +781,14 @@ public class GalleryScene : MonoBehaviour
             pom_string_continue = "0_1";
         }
 
-        // The ">= 10" test comes before ">= 100", so any number from 10 up takes this two-digit
-        // split.
-        if (int.Parse(PlayerPrefs.GetString("NazivSlike", "1")) >= 10) {
+        if (pom_string_continue.IndexOf('_') == 2) {
 
             redni_broj_slike = pom_string_continue.Substring(0, 2);
             kategorija = pom_string_continue.Substring(3, pom_string_continue.Length - 3);
 
         }
 
-        else if(int.Parse(PlayerPrefs.GetString("NazivSlike", "1")) >= 100) {
+        else if(pom_string_continue.IndexOf('_') == 3) {
 
             redni_broj_slike = pom_string_continue.Substring(0, 3);
             kategorija = pom_string_continue.Substring(4, pom_string_continue.Length - 4);
@@ -811,10 +812,11 @@ public class GalleryScene : MonoBehaviour
 
 				for (int i = 1; i <= ClickCategory.kategorijaBrojPuzli; i++) {
 
-						// A solved picture is saved under its number as key, with "presao" plus
-						// the category number as value. For example, key "5" with value "presao2"
-						// marks picture 5 of category 2.
-						if (PlayerPrefs.GetString (i.ToString (), "nije").Equals ("presao" + ClickCategory.num_category)) {
+						// A solved picture is saved under its number and category as key, with
+						// "presao" plus the category number as value. For example, key "5_2" with
+						// value "presao2" marks picture 5 of category 2; a save under the bare
+						// number "5" is still read.
+						if (PlayerPrefs.GetString (i + "_" + ClickCategory.num_category, PlayerPrefs.GetString (i.ToString (), "nije")).Equals ("presao" + ClickCategory.num_category)) {
 							GameObject.Find (nazivSlike + i.ToString () + "/Presao").GetComponent<Renderer> ().enabled = true;
 						} 
                         
@@ -830,7 +832,7 @@ public class GalleryScene : MonoBehaviour
 
 				for (int i = 1; i <= ClickCategory.kategorijaBrojPuzli; i++) {
 
-					if (PlayerPrefs.GetString (i.ToString (), "nije").Equals ("presao" + ClickCategory.num_category)) {
+					if (PlayerPrefs.GetString (i + "_" + ClickCategory.num_category, PlayerPrefs.GetString (i.ToString (), "nije")).Equals ("presao" + ClickCategory.num_category)) {
 						// In category 102 the picture objects carry the "x" suffix, so the solved
 						// mark is found under "slika<i>x/Presao".
 						GameObject.Find (nazivSlike + i.ToString () + "x/Presao").GetComponent<Renderer> ().enabled = true;

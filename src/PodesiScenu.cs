@@ -1736,7 +1736,7 @@ public class PodesiScenu: MonoBehaviour
                 }
 
                 // Despite the names, these buttons share the picture. The 20-picture category
-                // shares the resource bytes; others re-encode IMG to PNG.
+                // shares the resource picture as PNG; others re-encode IMG to PNG.
                 if (imeObjekta == "Pro" || imeObjekta == "dialogZatvori" || imeObjekta == "ProOption")
                 {
                     if (imeObjekta == imeObjektaProvera)
@@ -1802,6 +1802,10 @@ public class PodesiScenu: MonoBehaviour
 
                 if (imeObjekta == "CloseGallery")
                 {
+                    if (stack.Count > 0)
+                    {
+                        stack.Pop();
+                    }
                     SetOption = MenuOptions.Empty;
                     GalObj.transform.Translate(0f, 10f, 0f);
                     GalleryPhotoObj.transform.position = new Vector3(-25.33f, GalleryPhotoObj.transform.position.y, GalleryPhotoObj.transform.position.z);
@@ -2311,8 +2315,9 @@ public class PodesiScenu: MonoBehaviour
                 }
 
                 // DisableExit stays true during and just after a touch, so a tap and the back key
-                // do not both act.
-                if (!DisableExit)
+                // do not both open the quit panel; a settings sub-panel or the exit dialog closes
+                // either way.
+                if (!DisableExit && (SetOption == MenuOptions.Empty || SetOption == MenuOptions.Settings) && !exitTime)
                 {
                     Debug.Log("Back dugme!");
 
@@ -3544,7 +3549,9 @@ public class PodesiScenu: MonoBehaviour
 
             yield return new WaitForEndOfFrame();
 
-            byte[] dataToSave = Resources.Load<TextAsset>(SelectCategory.nameCategoryResources + PlayerPrefs.GetString("NazivSlike", "1")).bytes;
+            // The 20-picture category holds its pictures as textures, the others as bytes.
+            UnityEngine.Object slika = Resources.Load(SelectCategory.nameCategoryResources + PlayerPrefs.GetString("NazivSlike", "1"));
+            byte[] dataToSave = slika is Texture2D ? ((Texture2D)slika).EncodeToPNG() : ((TextAsset)slika).bytes;
 
             string destination = Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
             Debug.Log(destination);
@@ -3564,6 +3571,12 @@ public class PodesiScenu: MonoBehaviour
                 AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
                 AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
                 currentActivity.Call("startActivity", intentObject);
+                currentActivity.Dispose();
+                unity.Dispose();
+                uriObject.Dispose();
+                uriClass.Dispose();
+                intentObject.Dispose();
+                intentClass.Dispose();
             }
         }
 

@@ -31,7 +31,9 @@ public class Postavi : MonoBehaviour {
         if (string.IsNullOrEmpty(www.error))
         {
             GameObject.Find("Main Camera").GetComponent<GalleryScene>().CallIntro();
-            teks = new Texture2D(www.texture.width, www.texture.height, TextureFormat.ARGB32, false);
+            // LoadImageIntoTexture gives the texture the image's size; reading www.texture would
+            // decode a new texture on each access.
+            teks = new Texture2D(2, 2, TextureFormat.ARGB32, false);
 
             
 
@@ -39,7 +41,7 @@ public class Postavi : MonoBehaviour {
 
             // Width scale is aspect ratio over 5, depth is always 0.2; e.g. 1000x500 gives x 0.4,
             // z 0.2.
-            gameObject.transform.localScale = new Vector3(www.texture.width / (www.texture.height * 5f), gameObject.transform.localScale.y, www.texture.height / (www.texture.height * 5f));
+            gameObject.transform.localScale = new Vector3(teks.width / (teks.height * 5f), gameObject.transform.localScale.y, teks.height / (teks.height * 5f));
 
             GetComponent<Renderer>().material.mainTexture = teks;
             PodesiScenu.SetPhoneImage = true;

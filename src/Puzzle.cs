@@ -720,7 +720,7 @@ public class Puzzle : MonoBehaviour
             svi[c].PocetnaPozicijaRoditelja = svi[c].TrenutnaPozicijaRoditelja;
             // Each piece gets its own depth. Example: c = 3 gives z = -1.1 - 3 * 0.05 = -1.25.
             svi[c].ZadataPozicijaRoditelja = new Vector3(i, n, Puzzle.pocetnaVisinaKomadica - c * Puzzle.KorakPomeranja);
-            Puzzle.maxVisinaKomadica = (Puzzle.pocetnaVisinaKomadica - c) * Puzzle.KorakPomeranja;
+            Puzzle.maxVisinaKomadica = Puzzle.pocetnaVisinaKomadica - c * Puzzle.KorakPomeranja;
         }
         bAnimRazmestanje = true;
         fVreme = 0;
@@ -787,9 +787,9 @@ public class Puzzle : MonoBehaviour
     IEnumerator AnimcijaKraj()
     {
         Debug.Log("Presao puzzlu: " + nazSl);
-        PlayerPrefs.SetString(nazSl, "presao" + ClickCategory.num_category);
+        PlayerPrefs.SetString(nazSl + "_" + ClickCategory.num_category, "presao" + ClickCategory.num_category);
         PlayerPrefs.SetString("Continue", "0_" + ClickCategory.num_category);
-        Debug.Log("Puzla predjena: " + PlayerPrefs.GetString(nazSl, "presao"));
+        Debug.Log("Puzla predjena: " + PlayerPrefs.GetString(nazSl + "_" + ClickCategory.num_category, "presao"));
 
         // Must stay before the first yield. Otherwise Update would start this coroutine again on
         // every frame of the wait.

@@ -247,7 +247,7 @@ public class PuzzlePiece : MonoBehaviour
 						int movedRow = (int)Mathf.Floor((float)(movedIndex / Puzzle.brojKomX));
 						float columnDiff = movedColumn - targetColumn;
 						float rowDiff = (float)movedRow - (float)targetRow;
-						snapPos = par2.position + new Vector3(columnDiff * offsetPuzzle, (0f - rowDiff) * offsetPuzzle, -5f);
+						snapPos = new Vector3(par2.position.x + columnDiff * offsetPuzzle, par2.position.y + (0f - rowDiff) * offsetPuzzle, snapPos.z);
 						// With t = backTime * 10, Lerp reaches snapPos once backTime is 0.1 s or
 						// more. Z is then clamped to at most 5.
 						base.transform.parent.position = Vector3.Lerp(base.transform.parent.position, snapPos, backTime * 10f);
@@ -412,7 +412,7 @@ public class PuzzlePiece : MonoBehaviour
 			int groupIndex = int.Parse(parent.name.Replace("par_", string.Empty));
 			string pieceName2 = item2.name.Replace("pp_r", string.Empty);
 			int pieceIndex2 = int.Parse(pieceName2.Substring(0, pieceName2.IndexOf('_')));
-			Transform oldParent = base.transform.parent;
+			Transform oldParent = parent;
 			// The index is padded to 3 digits, so piece 7 becomes "par_007", and parsing after the
 			// "par_" prefix is removed gives back 7.
 			GameObject newParent = new GameObject("par_" + pieceIndex2.ToString().PadLeft(3, '0'));

@@ -206,6 +206,11 @@ public class GalleryTests : GameTest
         Tap("SongData3/PlayMusic3"); // not bought: nothing changes
         Assert.Equal("Song2", Music.clip.name);
         Assert.Equal(1, PlayerPrefs.GetInt("SongNum"));
+        float jukebox = Y("JukeBoxGamesContainer");
+        Host.Key(KeyCode.Escape); // back from the jukebox, no tap just before
+        Host.Wait(0.3f);
+        Assert.NotEqual(jukebox, Y("JukeBoxGamesContainer"));
+        Tap("SettingsContainer/JukeBoxOption");
         Tap("settingsButton"); // back from the jukebox to the settings
         Tap("settingsButton");
         Assert.Equal(48.5f, Y("SettingsContainer"), 3);
@@ -285,7 +290,9 @@ public class GalleryTests : GameTest
         Assert.Contains("[OpenURL] https://play.google.com/store/apps/details?id=APP_ID", log);
         Assert.Contains("[OpenURL] https://play.google.com/store/apps/dev?id=DEVELOPER_ID", log);
         string shared = Directory.GetFiles(Application.persistentDataPath, "*.png").Single();
-        Assert.Equal(File.ReadAllBytes(Slike + "1.png"), File.ReadAllBytes(shared));
+        Texture2D picture = Resources.Load<Texture2D>("BrojFoldera/01_Christmas_Greetings_Puzzles/Start/Slike/1"), saved = new Texture2D(2, 2);
+        saved.LoadImage(File.ReadAllBytes(shared));
+        Assert.Equal(picture.GetPixels(0, 0, picture.width, picture.height), saved.GetPixels(0, 0, saved.width, saved.height));
         Assert.Contains("file://" + shared, log);
         Assert.Contains("[Android] currentActivity.startActivity", log);
     }

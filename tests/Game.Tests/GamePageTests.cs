@@ -9,9 +9,9 @@ public class GamePageTests : GameTest
 {
     /// <summary>Category 1 chosen as ClickCategory does, picture and level saved as the gallery does,
     /// then scene 8 and its one-second deal.</summary>
-    static void Open(string picture = "1", int level = 1)
+    static void Open(string picture = "1", int level = 1, int category = 1)
     {
-        ClickCategory.num_category = 1;
+        ClickCategory.num_category = category;
         ClickCategory.kategorijaBrojPuzli = 20;
         SelectCategory.nameCategoryResources = "BrojFoldera/01_Christmas_Greetings_Puzzles/Start/Slike/";
         SelectCategory.lokCategoryResources = "BrojFoldera/01_Christmas_Greetings_Puzzles/Lokalizacija/";
@@ -33,9 +33,9 @@ public class GamePageTests : GameTest
     static void Near(Vector3 expected, Vector3 actual) { Assert.True(Vector2.Distance(expected, actual) < 0.01f, expected + " != " + actual); }
 
     /// <summary>Every piece of a 2 x 2 game dragged home, then the end screen's wait.</summary>
-    static void Solve()
+    static void Solve(int category = 1)
     {
-        Open();
+        Open("1", 1, category);
         for (int n = 0; n < 4; n++) Drag(n, Home(n).x, Home(n).y);
         Host.Wait(1.5f);
     }
@@ -78,9 +78,11 @@ public class GamePageTests : GameTest
     {
         Open();
         Drag(1, 3f, 0f);
+        float depth = Puzzle.minVisinaKomadica + Puzzle.KorakPomeranja;
         Drag(0, 3f - Step, 0f); // beside its right neighbour
         Assert.Equal(3, Groups);
         Assert.Same(Piece(1).transform.parent, Piece(0).transform.parent);
+        Assert.Equal(depth, Piece(0).transform.parent.position.z, 3); // one step above the last merge, not 5 nearer
 
         Drag(0, -4.5f, 0f);
         Near(new Vector3(-4.5f, 0f), Piece(0).transform.position);
@@ -113,7 +115,7 @@ public class GamePageTests : GameTest
         Open();
         for (int n = 0; n < 4; n++) Drag(n, Home(n).x, Home(n).y);
         Assert.True(Puzzle.instance.winSound.isPlaying);
-        Assert.Equal("presao1", PlayerPrefs.GetString("1"));
+        Assert.Equal("presao1", PlayerPrefs.GetString("1_1"));
         Assert.Equal("pobeda", PlayerPrefs.GetString("Sastavljena1"));
         Assert.Equal("0_1", PlayerPrefs.GetString("Continue"));
         Host.Wait(1.5f);
@@ -157,6 +159,15 @@ public class GamePageTests : GameTest
         Assert.Equal("GalleryPage", Application.loadedLevelName);
         Assert.Equal("2", PlayerPrefs.GetString("NazivSlike"));
         Assert.Equal("otkljucan", PlayerPrefs.GetString("slika2"));
+    }
+
+    [Fact]
+    public void Finishing_ThePictureInAnotherCategoryKeepsItsMarkInTheFirst()
+    {
+        Solve(1);
+        Solve(2);
+        Start(6);
+        Assert.True(Find("down/slika1/Presao").GetComponent<Renderer>().enabled);
     }
 
     [Fact]
