@@ -90,7 +90,9 @@ public class ClickMemory : MonoBehaviour
     public void OnMouseUp()
     {
 
-        if (MemoryGame.instance.firstGamoObj != null && MemoryGame.instance.secondGamoObj != null && !MemoryGame.instance.GameOverPanel.activeInHierarchy)
+        // Only the second pick's release checks the pair; a third card tapped before a mismatch
+        // turns back does not check it again.
+        if (MemoryGame.instance.firstGamoObj != null && MemoryGame.instance.secondGamoObj == gameObject && !MemoryGame.instance.GameOverPanel.activeInHierarchy)
         {
             // Cards are a pair when their numberField values match; different values take the
             // mismatch path through WaithInum.

@@ -454,7 +454,7 @@ public class MemoryGame : MonoBehaviour
 
     /// <summary>
     /// Restart goes through GenerateNew, so it also adds 50 coins and raises pickSize by one; the
-    /// pair count starts again from zero.
+    /// pair count and the picks start again from none.
     /// </summary>
     public void Restart()
     {
@@ -463,6 +463,8 @@ public class MemoryGame : MonoBehaviour
         GameOverPanel.SetActive(false);
         firstGamoObj = null;
         secondGamoObj = null;
+        prviKlik = null;
+        drugiKlik = null;
     }
 
 

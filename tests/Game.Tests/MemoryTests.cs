@@ -43,7 +43,9 @@ public class MemoryTests : GameTest
 
         Flip(1, 2);
         Assert.NotEqual(Game.closedTileSprite, Face(2));
+        Host.Click("Canvas/Grid/4"); // a third card before they turn back is ignored
         Host.Wait(0.15f);
+        Assert.Equal(Game.closedTileSprite, Face(4));
         Assert.Equal(Game.closedTileSprite, Face(1));
         Assert.Equal(Game.closedTileSprite, Face(2));
         Assert.Equal(1, Game.completedWay);
@@ -101,12 +103,15 @@ public class MemoryTests : GameTest
         Advertisement.isReady = false;
         Choose(0);
         Flip(0, 3);
+        Host.Click("Canvas/Grid/1"); // one card still open when the time runs out
         Host.Wait(10.5f);
         Host.Click("Canvas/GameOverPanel/Restart");
         Host.Wait(0.25f);
 
         Assert.Equal(12, Cards);
         Assert.Equal(0, Game.completedWay);
+        Host.Click("Canvas/Grid/0");
+        Assert.NotEqual(Game.closedTileSprite, Face(0));
     }
 
     [Fact]
