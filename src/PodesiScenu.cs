@@ -366,6 +366,8 @@ public class PodesiScenu: MonoBehaviour
                 audioSrc.PlayBackGroundMusic(bSound);
             }
 
+            // A new scene opens with the start options closed, whatever the last one left.
+            introScene = true;
             Setlook();
             // Saved so Update can spot a later change in world size and re-lay out the buttons.
             lastScreenSize = NewScreeResolution();
@@ -386,7 +388,6 @@ public class PodesiScenu: MonoBehaviour
             }
 
 
-            introScene = true;
             GameObject[] objekti = GameObject.FindGameObjectsWithTag("Tekst");
 
             foreach (GameObject _objekat in objekti)

@@ -164,6 +164,10 @@ public class GalleryTests : GameTest
         Tap("StartOptions/Ravne");
         Assert.Equal("ravne", PlayerPrefs.GetString("Mode"));
         Assert.Equal("16", Find("maskaZaIgru").GetComponent<SpriteRenderer>().sprite.name);
+        Tap("StartOptions/Oble");
+        Host.Key(KeyCode.Escape); // back out of the start options, then into the gallery again
+        Enter();
+        Tap("down/slika1");
         Host.Click("FirstPlayButton");
         Assert.Equal("GamePage", Scene);
     }
