@@ -294,7 +294,8 @@ public class GalleryTests : GameTest
         Assert.Contains("[OpenURL] https://play.google.com/store/apps/details?id=APP_ID", log);
         Assert.Contains("[OpenURL] https://play.google.com/store/apps/dev?id=DEVELOPER_ID", log);
         string shared = Directory.GetFiles(Application.persistentDataPath, "*.png").Single();
-        Texture2D picture = Resources.Load<Texture2D>("BrojFoldera/01_Christmas_Greetings_Puzzles/Start/Slike/1"), saved = new Texture2D(2, 2);
+        Texture2D picture = new Texture2D(2, 2), saved = new Texture2D(2, 2);
+        picture.LoadImage(File.ReadAllBytes(Slike + "1.png"));
         saved.LoadImage(File.ReadAllBytes(shared));
         Assert.Equal(picture.GetPixels(0, 0, picture.width, picture.height), saved.GetPixels(0, 0, saved.width, saved.height));
         Assert.Contains("file://" + shared, log);
